@@ -246,15 +246,15 @@ public class LevelManager : MonoBehaviour
 		// goes negative.
 		if(timeManager.GetFloatTime()<0 && !emptyFuel)
 		{
-			// On later frames the else branch runs again. Because the timer is stopped by then,
-			// the bar shows a non-positive width rather than staying at 0.
+			// On later frames emptyFuel skips the else branch too, so the bar stays at 0 instead of
+			// showing the stopped timer's negative width.
 			emptyFuel = true;
 			//in momentul in care a rămas fara combustibil atunci se seteaza scala barei de combustibil pe 0
 			baraFuel.transform.localScale = new Vector3(0,baraFuel.transform.localScale.y,baraFuel.transform.localScale.z);
 			//se verifica conditia de EndGame
 			checkGameEnd();
 		}
-		else
+		else if(!emptyFuel)
 		{
 			//se seteaza scala barei de combustibil in derulare in functie de combustibilul ramas fata de cel maxim
 			baraFuel.transform.localScale = new Vector3(tempScaleFuelX*timeManager.GetFloatTime()/fuelTank[generalScript.combustibilUpgrade],baraFuel.transform.localScale.y,baraFuel.transform.localScale.z);
