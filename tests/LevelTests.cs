@@ -173,6 +173,7 @@ public class LevelTests
 	public void OutOfFuelEndsTheRunAndShowsTheLostScreen()
 	{
 		Run(1.1f);
+		Level.coins = 2;
 		Gas(21);
 		Assert.True(CarController.stopCar);
 		Assert.Null(Find("Pause"));
@@ -180,13 +181,14 @@ public class LevelTests
 		Assert.Null(Find("AlignRight"));
 		Assert.Equal(501, GeneralScript.bestRecordDistance);
 		Assert.Equal(501, General.totalDistanceStatistics);
+		Assert.Equal(2, General.totalCoinsForSpent);
 		Assert.Equal(1, PlayerPrefs.GetInt("numberOfLevelRestart"));
 		float fuel = Fuel;
 		Run(1);
 		Assert.Equal(fuel, Fuel);
 		Assert.Null(Find("LostScreen(Clone)"));
 		Run(1.2f);
-		Assert.Equal("0", Text("CoinsFinal"));
+		Assert.Equal("2", Text("CoinsFinal"));
 		Assert.Equal("501m", Text("DistanceFinal"));
 		Assert.Equal("YOU'RE OUT OF FUEL", Text("MesajFinal"));
 		Assert.Contains("analytics: FPS:30+", log.ToString());
