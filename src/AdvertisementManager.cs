@@ -16,7 +16,6 @@ public class AdvertisementManager : Singleton<AdvertisementManager>
 	//cere o reclama interstitiala; cand este inchisa se cere urmatoarea
 	private void RequestInterstitial()
 	{
-		interstitialLoadedAdmob = false;
 		interstitial = new InterstitialAd();
 		interstitial.OnAdLoaded += (sender, e) => interstitialLoadedAdmob = true;
 		interstitial.OnAdClosed += (sender, e) => RequestInterstitial();

@@ -25,7 +25,7 @@ public class TimeManager : MonoBehaviour
 	//oprit, timerul isi pastreaza valoarea (sub 0 cand s-a terminat combustibilul)
 	public void StopTimer()
 	{
-		ruleaza = false;
+		PauseTimer();
 	}
 
 	public float GetFloatTime()
