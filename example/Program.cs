@@ -18,13 +18,8 @@ while ((line = Console.ReadLine()) != null)
 	bool timp = float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
 	GameObject target = GameObject.Find(arg);
 	KeyCode key;
-	if (words[0] == "wait" && timp) Run(seconds);
-	else if (words[0] == "gas" && timp)
-	{
-		Input.keysHeld.Add(KeyCode.RightArrow);
-		Run(seconds);
-		Input.keysHeld.Remove(KeyCode.RightArrow);
-	}
+	if (words[0] == "wait" && timp) Scenes.Run(seconds);
+	else if (words[0] == "gas" && timp) Scenes.Gas(seconds);
 	else if (words[0] == "key" && Enum.TryParse(arg, out key))
 	{
 		Input.keysDown.Add(key);
@@ -45,11 +40,6 @@ while ((line = Console.ReadLine()) != null)
 		continue;
 	}
 	Show();
-}
-
-static void Run(float seconds)
-{
-	for (int i = 0; i < Math.Round(seconds / cadru); i++) Host.Frame(cadru);
 }
 
 static void Show()

@@ -1,5 +1,7 @@
 // The host's scenes and prefabs: what Unity would load from the project's scene and prefab files, built in code
-// (scenes are not written as files; art and sound are blank placeholders). The example and the tests both start here.
+// (scenes are not written as files; art and sound are blank placeholders), and the frames run over them. The example
+// and the tests both start here.
+using System;
 using Endless2DTerrain;
 using UnityEngine;
 
@@ -35,6 +37,20 @@ public static class Scenes
 		general.AddComponent<GeneralScript>();
 		Application.LoadLevel("Level");
 		Host.Frame(0);
+	}
+
+	// Runs frames for the given seconds, 60 a second unless another frame length is given.
+	public static void Run(float seconds, float frame = 1 / 60f)
+	{
+		for (int i = 0; i < Math.Round(seconds / frame); i++) Host.Frame(frame);
+	}
+
+	// Holds the accelerator, the Right arrow, while the frames run.
+	public static void Gas(float seconds)
+	{
+		Input.keysHeld.Add(KeyCode.RightArrow);
+		Run(seconds);
+		Input.keysHeld.Remove(KeyCode.RightArrow);
 	}
 
 	static void Level()

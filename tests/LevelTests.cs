@@ -4,6 +4,7 @@ using System.Linq;
 using Endless2DTerrain;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -17,18 +18,6 @@ public class LevelTests
 		Console.SetOut(log);
 		PlayerPrefs.DeleteAll();
 		Scenes.Start();
-	}
-
-	static void Run(float seconds, float frame = 1 / 60f)
-	{
-		for (int i = 0; i < Math.Round(seconds / frame); i++) Host.Frame(frame);
-	}
-
-	static void Gas(float seconds)
-	{
-		Input.keysHeld.Add(KeyCode.RightArrow);
-		Run(seconds);
-		Input.keysHeld.Remove(KeyCode.RightArrow);
 	}
 
 	static void Point(string name, bool click)
