@@ -58,7 +58,7 @@ public class LevelManager : MonoBehaviour
 	private GameObject damageText;
 	private GameObject timeLeftText;
 	
-	private TerrainDisplayer terrainDislplayer;
+	private TerrainDisplayer terrainDisplayer;
 	private bool semnGenerat;
 	private float tempDistanta;
 	
@@ -89,7 +89,7 @@ public class LevelManager : MonoBehaviour
 		//seteaza referinta de la scriptul general
 		generalScript = GameObject.Find("GeneralScript").GetComponent<GeneralScript>();
 		
-		terrainDislplayer = GameObject.Find("Endless 2D Terrain").GetComponent<TerrainDisplayer>();
+		terrainDisplayer = GameObject.Find("Endless 2D Terrain").GetComponent<TerrainDisplayer>();
 		averageFPS = 0;
 		masina = GameObject.Find("MonsterTruck");
 		
@@ -194,7 +194,7 @@ public class LevelManager : MonoBehaviour
 			semn.transform.GetChild(0).GetComponent<Renderer>().materials = semnMateriale;
 			semn.transform.GetChild(1).GetComponent<Renderer>().materials = semnMateriale;
 			//cauta pozitia semnului in functie de distanta setata in array
-			Vector3 pozitieSemn = terrainDislplayer.PrefabManager.FindLocationAlongTerrain(arrayDistanta[currentSemn]);
+			Vector3 pozitieSemn = terrainDisplayer.PrefabManager.FindLocationAlongTerrain(arrayDistanta[currentSemn]);
 			//reseteaza z-ordering pozitie semn
 			pozitieSemn.z = 0;
 			//seteaza pozitia semnului
@@ -222,7 +222,7 @@ public class LevelManager : MonoBehaviour
 			semn.transform.GetChild(1).GetComponent<Renderer>().materials = semnMateriale;
 			print(GeneralScript.bestRecordDistance);
 			//cauta pozitia semnului in functie de distanta setata in array
-			Vector3 pozitieSemn = terrainDislplayer.PrefabManager.FindLocationAlongTerrain(GeneralScript.bestRecordDistance);
+			Vector3 pozitieSemn = terrainDisplayer.PrefabManager.FindLocationAlongTerrain(GeneralScript.bestRecordDistance);
 			//reseteaza z-ordering pozitie semn
 			pozitieSemn.z = 0;
 			//seteaza pozitia semnului
@@ -318,7 +318,7 @@ public class LevelManager : MonoBehaviour
 	}
 
 //initializeaza meniul de loading
-	private void intitializareNivel()
+	private void initializareNivel()
 	{
 		// playLoading guards against spawning a second loading overlay if the button fires again.
 		if(playLoading)
@@ -379,7 +379,7 @@ public class LevelManager : MonoBehaviour
 				buttonsManager.buttonPress="Pressed";
 				playLoading = true;
 				buttonsManager.playButton = true;
-				intitializareNivel();				
+				initializareNivel();				
 				break;
 			case "NextLevel":
 				// restartLevel is read later by continueToGame. When true, it goes to level
@@ -430,7 +430,7 @@ public class LevelManager : MonoBehaviour
 					buttonsManager.buttonPress="Pressed";
 					buttonsManager.playButton = true;
 					playLoading = true;
-					intitializareNivel();
+					initializareNivel();
 					SaveValues();
 				}
 				break;
@@ -623,7 +623,7 @@ public class LevelManager : MonoBehaviour
 			buttonsManager.buttonPress="Pressed";
 			buttonsManager.playButton = true;
 			playLoading = true;
-			intitializareNivel();
+			initializareNivel();
 			SaveValues();
 		}
 	}
