@@ -499,11 +499,11 @@ public class LevelManager : MonoBehaviour
 	private void levelLost()
 	{
 		interfataDeschisa = true;
-		GameObject win = Instantiate(Resources.Load("LostScreen")) as GameObject;
-		win.transform.parent = GameObject.Find("Main Camera").transform;
-		win.transform.localPosition = new Vector3(0,0,0.4f);
-		win.transform.localScale = new Vector3(0.05f,0.05f,0.05f);
-		win.transform.localEulerAngles = Vector3.zero;
+		GameObject lost = Instantiate(Resources.Load("LostScreen")) as GameObject;
+		lost.transform.parent = GameObject.Find("Main Camera").transform;
+		lost.transform.localPosition = new Vector3(0,0,0.4f);
+		lost.transform.localScale = new Vector3(0.05f,0.05f,0.05f);
+		lost.transform.localEulerAngles = Vector3.zero;
 	}
 	//deschide interfata de gameWin
 	private void gameWin()
