@@ -149,7 +149,7 @@ public class LevelManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Empty on purpose as written; nothing calls it in the shown code.
+	/// Empty; nothing calls it.
 	/// </summary>
 	private void showBanner()
 	{
@@ -575,7 +575,7 @@ public class LevelManager : MonoBehaviour
 	//corutina folosita pentru contorizarea 3 secunde la startul jocului
 	IEnumerator Countdown()
 	{
-		// Nothing in the shown code starts this coroutine. Its four one-second waits give about
+		// Nothing starts this coroutine. Its four one-second waits give about
 		// four seconds before the pause button appears.
 		cursaStart = true;
 		yield return new WaitForSeconds(1.0f);
@@ -718,7 +718,7 @@ public class LevelManager : MonoBehaviour
 		//daca timpul este mai mic decat 0 atunci a ramas fara combustibil
 		if(timeManager.GetFloatTime()<0)
 		{
-			// win is only ever cleared here; nothing in the shown code sets it to true.
+			// win is only ever cleared here; nothing sets it to true.
 			win = false;
 		}
 		//se termina timpul
